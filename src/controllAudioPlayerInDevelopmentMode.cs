@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class controllAudioPlayerInDevelopmentMode:MonoBehaviour{
+    
+    public virtual void Start(){
+        // The source is on only when the saved "ReleaseModel" string is exactly "Development"; a
+        // missing key turns it off.
+        if (PlayerPrefs.GetString("ReleaseModel") == "Development"){
+            ((AudioSource)(GetComponent(typeof(AudioSource)))).enabled = true;
+        }
+        else {
+            ((AudioSource)(GetComponent(typeof(AudioSource)))).enabled= false;
+        }
+    }
+}
