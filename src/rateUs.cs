@@ -4,6 +4,8 @@ using System.Collections;
 [System.Serializable]
 public class rateUs:MonoBehaviour{
     
+    public string storeUrl;
+    
     /// <summary>
     /// Starts true so the first Update starts a pulse; only the end of a pulse sets it back.
     /// </summary>
@@ -37,6 +39,7 @@ public class rateUs:MonoBehaviour{
                     print(objectTapped.name);
                     switch (objectTapped.name){					
                     case "rateUsButton":						
+                        Application.OpenURL(storeUrl);
                         break;							
                     }
                 }						
