@@ -11,6 +11,8 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 public static class sceneHost{
+    // Every frame lasts as long as one at 60 frames a second.
+    private const float frameTime = 1 / 60f;
     public static readonly List<string> levels = new List<string>{ "intro_Scene", "PLAY1", "PLAY2", "PLAY3",
         "LoadingScene", "gamePlayScene1", "gamePlayScene2", "gamePlayScene3", "loadingScreen", "achievementScene",
         "world_Selection" };
@@ -92,11 +94,11 @@ public static class sceneHost{
 
     public static void load(string scene){
         Application.LoadLevel(scene);
-        Application.runFrame(1 / 60f);
+        Application.runFrame(frameTime);
     }
 
     public static void run(float seconds){
-        for (int frame = 0; frame < Math.Round(seconds * 60); frame++) Application.runFrame(1 / 60f);
+        for (int frame = 0; frame < Math.Round(seconds / frameTime); frame++) Application.runFrame(frameTime);
     }
 
     // A touch that begins on the named object in one frame and ends there in the next.
@@ -108,7 +110,7 @@ public static class sceneHost{
         }
         foreach (TouchPhase phase in new[]{ TouchPhase.Began, TouchPhase.Ended }){
             Input.touches = new[]{ new Touch{ phase = phase, position = new Vector2(target.transform.position.x, target.transform.position.y) } };
-            Application.runFrame(1 / 60f);
+            Application.runFrame(frameTime);
         }
         Input.touches = new Touch[0];
     }
