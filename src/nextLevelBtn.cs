@@ -113,14 +113,12 @@ public class nextLevelBtn:MonoBehaviour{
     /// never set back inside this class.
     /// </summary>
     public virtual void makeButtonBigger ( GameObject _objectHit ){
-        float bla = _objectHit.transform.localScale.x + 0.25f;
-        Vector3 bla2 = (_objectHit.transform.localScale);
-        bla2.x = bla;
-        _objectHit.transform.localScale = bla2;
-        var _valueZ =_objectHit.transform.localScale.z + 0.25f;
-        Vector3 bla5 = (_objectHit.transform.localScale);
-        bla5.z = _valueZ;
-        _objectHit.transform.localScale = bla5;
+        Vector3 scaleWithNewX = _objectHit.transform.localScale;
+        scaleWithNewX.x += 0.25f;
+        _objectHit.transform.localScale = scaleWithNewX;
+        Vector3 scaleWithNewZ = _objectHit.transform.localScale;
+        scaleWithNewZ.z += 0.25f;
+        _objectHit.transform.localScale = scaleWithNewZ;
     }
     
     public virtual void OnMouseDown(){
