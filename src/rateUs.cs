@@ -57,31 +57,27 @@ public class rateUs:MonoBehaviour{
         float progress = 0;
         while (progress <= 1)    {
             progress += Time.deltaTime * 5.5f;
-            float bla = Mathf.SmoothStep(startingScale.x, startingScale.x*1.2f, progress);
-            Vector3 bla2 = (_btn.transform.localScale);
-            bla2.x = bla;
-            _btn.transform.localScale = bla2;
-            float bla5 = Mathf.SmoothStep(startingScale.z, startingScale.z*1.2f, progress);
-            Vector3 bla6 = (_btn.transform.localScale);
-            bla6.z = bla5;
-            _btn.transform.localScale = bla6;
+            Vector3 scaleWithNewX = _btn.transform.localScale;
+            scaleWithNewX.x = Mathf.SmoothStep(startingScale.x, startingScale.x*1.2f, progress);
+            _btn.transform.localScale = scaleWithNewX;
+            Vector3 scaleWithNewZ = _btn.transform.localScale;
+            scaleWithNewZ.z = Mathf.SmoothStep(startingScale.z, startingScale.z*1.2f, progress);
+            _btn.transform.localScale = scaleWithNewZ;
             yield return null;
         }
         
-        float progress2 = 0;
+        float shrinkProgress = 0;
         // SmoothStep clamps at progress 1, so x reaches exactly 1.2 times the base when the loop
         // ends.
         if (_btn.transform.localScale.x >= startingScale.x*1.2f){
-            while (progress2 <= 1)    {
-                progress2 += Time.deltaTime * 4;			
-                float bla = Mathf.SmoothStep((startingScale.x*1.2f), startingScale.x, progress2);
-                Vector3 bla2 = (_btn.transform.localScale);
-                bla2.x = bla;
-                _btn.transform.localScale = bla2;
-                float bla5 = Mathf.SmoothStep((startingScale.z*1.2f), startingScale.z, progress2);
-                Vector3 bla6 = (_btn.transform.localScale);
-                bla6.z = bla5;
-                _btn.transform.localScale = bla6;
+            while (shrinkProgress <= 1)    {
+                shrinkProgress += Time.deltaTime * 4;			
+                Vector3 scaleWithNewX = _btn.transform.localScale;
+                scaleWithNewX.x = Mathf.SmoothStep(startingScale.x*1.2f, startingScale.x, shrinkProgress);
+                _btn.transform.localScale = scaleWithNewX;
+                Vector3 scaleWithNewZ = _btn.transform.localScale;
+                scaleWithNewZ.z = Mathf.SmoothStep(startingScale.z*1.2f, startingScale.z, shrinkProgress);
+                _btn.transform.localScale = scaleWithNewZ;
                 yield return null;
             }
         }
