@@ -7,10 +7,10 @@ public class controllAudioPlayerInDevelopmentMode:MonoBehaviour{
         // The source is on only when the saved "ReleaseModel" string is exactly "Development"; a
         // missing key turns it off.
         if (PlayerPrefs.GetString("ReleaseModel") == "Development"){
-            ((AudioSource)(GetComponent(typeof(AudioSource)))).enabled = true;
+            audio.enabled = true;
         }
         else {
-            ((AudioSource)(GetComponent(typeof(AudioSource)))).enabled= false;
+            audio.enabled= false;
         }
     }
 }

@@ -46,7 +46,7 @@ public class musicPlayer:MonoBehaviour{
 			case 9	:	//achievementScene
 			case 10	:	//worldSelectionScene
 			case 79	:	//introVideo
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = false;		
+				audio.enabled = false;		
 				break;
 			
 			// Menus and selection screens play menu music; when it is already playing, moving
@@ -63,7 +63,7 @@ public class musicPlayer:MonoBehaviour{
 			case 77	:	//introScene
 			case 78	:	//optionScene
 				
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				// Assigning clip to a playing source stops it, so the isPlaying check below then
 				// starts the new clip.
 				audio.clip=menuMusic;
@@ -83,7 +83,7 @@ public class musicPlayer:MonoBehaviour{
 			case 25	://level_09
 			case 26	://level_10
 				
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_01;
 				if (!audio.isPlaying)
 				audio.Play();
@@ -100,7 +100,7 @@ public class musicPlayer:MonoBehaviour{
 			case 35	://level_19
 			case 36	://level_20	
 			
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_02;
 				if (!audio.isPlaying)
 				audio.Play();
@@ -118,7 +118,7 @@ public class musicPlayer:MonoBehaviour{
 			case 45	://level_29
 			case 46	://level_30
 			
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_03;
 				if (!audio.isPlaying)
 				audio.Play();
@@ -135,7 +135,7 @@ public class musicPlayer:MonoBehaviour{
 			case 55	://level_39
 			case 56	://level_40
 			
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_04;
 				if (!audio.isPlaying)
 				audio.Play();
@@ -153,7 +153,7 @@ public class musicPlayer:MonoBehaviour{
 			case 65	: 	//level_49
 			case 66	: 	//level_50
 			
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_01;
 				if (!audio.isPlaying)
 				audio.Play();
@@ -170,7 +170,7 @@ public class musicPlayer:MonoBehaviour{
 			case 75	: 	//level_59
 			case 76	: 	//level_60	
 			
-				((AudioSource)GetComponent(typeof(AudioSource))).enabled = true;
+				audio.enabled = true;
 				audio.clip=ingameMusic_02;
 				if (!audio.isPlaying)
 				audio.Play();
